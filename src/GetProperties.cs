@@ -1,0 +1,99 @@
+using System;
+using System.Windows.Data;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+
+namespace COMMUNITYconverters {
+   /// <summary>
+   /// The attribute types do not match the real values: values[1] and values[2] are doubles, and
+   /// the others are strings.
+   /// </summary>
+   [ValueConversion(typeof(bool), typeof(string))]
+   public class GetProperties : System.Windows.Data.IMultiValueConverter {
+      //---------------------------------------------------------------------
+      public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
+         if (string.IsNullOrEmpty(values[1].ToString())
+            || string.IsNullOrEmpty(values[2].ToString())
+            || string.IsNullOrEmpty(values[3].ToString())
+            || string.IsNullOrEmpty(values[5].ToString())) return "";
+         string thisthemelocation = "";
+         double tw = 0;
+         double th = 0;
+         string userinputfilterview = "";
+         string userinputplatform = "";
+         string userinputgame = "";
+         string thegame = "";
+         try {
+            thisthemelocation = (string)values[0];
+            // Unboxing needs real doubles; an int or a string throws and gives "".
+            tw = (double)values[1];
+            th = (double)values[2];
+            userinputfilterview = (string)values[3];
+            userinputplatform = (string)values[4];
+            userinputgame = (string)values[5];
+         } catch {
+            return "";
+         }
+         try {
+            // This reads values[5] again, so thegame always equals userinputgame.
+            thegame = (string)values[5];
+         } catch { }
+         if (string.IsNullOrEmpty(thisthemelocation)) {
+            thisthemelocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+            int index = thisthemelocation.ToUpper().IndexOf("PLUGINS", 0);
+            // With no theme name, the folder up to PLUGINS is used, which keeps its trailing
+            // separator. If PLUGINS is absent, the index is -1 and Left takes 1 character.
+            thisthemelocation = thisthemelocation.Left(index);
+         } else {
+            string tempstring = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).ToUpper();
+            int index = tempstring.IndexOf("LAUNCHBOX\\THEMES", 0);
+            // The prefix is taken from the upper-cased path, so only the casing of the literal
+            // part is kept.
+            thisthemelocation = tempstring.Left(index) + @"Launchbox\Themes\" + thisthemelocation + @"\";
+         }
+         string thepreferencefileselection = "";
+         string themefilepath = thisthemelocation + @"Theme.txt";
+         if (File.Exists(themefilepath)) {
+            // Theme.txt names the preference subfolder. Its text is used raw, so a trailing
+            // newline becomes part of the path.
+            thepreferencefileselection = File.ReadAllText(themefilepath);
+         }
+         string prefs = "";
+         // Lookup order is <platform>_<view>.txt, then <game>_<view>.txt, then Default_<view>.txt.
+         // If none exists the result is "".
+         string thepreferencepath = thisthemelocation + @"Theme Preferences/" + thepreferencefileselection + "/"
+             + userinputplatform + "_" + userinputfilterview + ".txt";
+         if (File.Exists(thepreferencepath)) {
+            prefs = File.ReadAllText(thepreferencepath);
+         } else {
+            thepreferencepath = thisthemelocation + @"Theme Preferences/" + thepreferencefileselection + "/"
+              + userinputgame + "_" + userinputfilterview + ".txt";
+            if (File.Exists(thepreferencepath)) {
+               prefs = File.ReadAllText(thepreferencepath);
+            } else {
+               //Not found, so use default
+               thepreferencepath = thisthemelocation + @"Theme Preferences/" + thepreferencefileselection + "/"
+                 + "Default" + "_" + userinputfilterview + ".txt";
+               if (File.Exists(thepreferencepath)) {
+                  prefs = File.ReadAllText(thepreferencepath);
+               } else {
+                  return "";
+               }
+            }
+         }
+         // Context values go in front as key<value/> pairs for KeyValue to read. The tags are
+         // offset by one: FilterView holds the platform input, SelectedPlatform holds the game
+         // input, and the filter view is not written.
+         prefs = "CanvasW<" + tw.ToString() + "/>" + "CanvasH<" + th.ToString() + "/>" + "ThemePath<" + thisthemelocation + "/>"
+                + "ThemeName<" + thepreferencefileselection + "/>" + "FilterView<" + userinputplatform + "/>" + "SelectedPlatform<"
+                + userinputgame + "/>" + "SelectedGame<" + thegame + "/>" + "PrefsPath<" + thepreferencepath + "/>" + prefs;
+         return prefs;
+      } //Convert()
+        //--------------------------------------------------------------------- 
+      public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture) {
+         throw new NotSupportedException();
+      } //ConvertBack()
+        //---------------------------------------------------------------------  
+   } //class
+}
