@@ -82,12 +82,10 @@ namespace COMMUNITYconverters {
                }
             }
          }
-         // Context values go in front as key<value/> pairs for KeyValue to read. The tags are
-         // offset by one: FilterView holds the platform input, SelectedPlatform holds the game
-         // input, and the filter view is not written.
+         // Context values go in front as key<value/> pairs for KeyValue to read.
          prefs = "CanvasW<" + tw.ToString() + "/>" + "CanvasH<" + th.ToString() + "/>" + "ThemePath<" + thisthemelocation + "/>"
-                + "ThemeName<" + thepreferencefileselection + "/>" + "FilterView<" + userinputplatform + "/>" + "SelectedPlatform<"
-                + userinputgame + "/>" + "SelectedGame<" + thegame + "/>" + "PrefsPath<" + thepreferencepath + "/>" + prefs;
+                + "ThemeName<" + thepreferencefileselection + "/>" + "FilterView<" + userinputfilterview + "/>" + "SelectedPlatform<"
+                + userinputplatform + "/>" + "SelectedGame<" + thegame + "/>" + "PrefsPath<" + thepreferencepath + "/>" + prefs;
          return prefs;
       } //Convert()
         //--------------------------------------------------------------------- 
