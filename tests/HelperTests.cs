@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using Xunit;
-using COMMUNITYconverters;
 
 namespace COMMUNITYconverters.Tests {
    /// <summary>
