@@ -12,7 +12,7 @@ namespace COMMUNITYconverters {
       //---------------------------------------------------------------------
       public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
          // values[1] picks the output: "4", "5" or "10" icon steps, or "Percentage".
-         if (string.IsNullOrEmpty(values[1].ToString())) return null;
+         if (string.IsNullOrEmpty(values[1]?.ToString())) return null;
          string result = "";
          string datatype = (string)values[1];
          string battery = COMMUNITYconverters.Functions.GetBatteryStatus();

@@ -11,8 +11,8 @@ namespace COMMUNITYconverters {
    public class FormatDateTime : System.Windows.Data.IMultiValueConverter {
       //---------------------------------------------------------------------
       public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
-         if (string.IsNullOrEmpty(values[0].ToString())
-            || string.IsNullOrEmpty(values[1].ToString())) return "";
+         if (string.IsNullOrEmpty(values[0]?.ToString())
+            || string.IsNullOrEmpty(values[1]?.ToString())) return "";
          string result = "";
          bool hhtickdetected = false;
          try {

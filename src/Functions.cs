@@ -106,7 +106,7 @@ namespace COMMUNITYconverters {
                      break;
                   }
                case System.Windows.Forms.PowerLineStatus.Online: {
-                     if (powerStatus.BatteryChargeStatus == BatteryChargeStatus.Charging) {
+                     if (powerStatus.BatteryChargeStatus.HasFlag(BatteryChargeStatus.Charging)) {
                         battery = "2";
                      } else {
                         battery = "1";

@@ -13,10 +13,10 @@ namespace COMMUNITYconverters {
    public class GetProperties : System.Windows.Data.IMultiValueConverter {
       //---------------------------------------------------------------------
       public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
-         if (string.IsNullOrEmpty(values[1].ToString())
-            || string.IsNullOrEmpty(values[2].ToString())
-            || string.IsNullOrEmpty(values[3].ToString())
-            || string.IsNullOrEmpty(values[5].ToString())) return "";
+         if (string.IsNullOrEmpty(values[1]?.ToString())
+            || string.IsNullOrEmpty(values[2]?.ToString())
+            || string.IsNullOrEmpty(values[3]?.ToString())
+            || string.IsNullOrEmpty(values[5]?.ToString())) return "";
          string thisthemelocation = "";
          double tw = 0;
          double th = 0;
@@ -55,9 +55,8 @@ namespace COMMUNITYconverters {
          string thepreferencefileselection = "";
          string themefilepath = thisthemelocation + @"Theme.txt";
          if (File.Exists(themefilepath)) {
-            // Theme.txt names the preference subfolder. Its text is used raw, so a trailing
-            // newline becomes part of the path.
-            thepreferencefileselection = File.ReadAllText(themefilepath);
+            // Theme.txt names the preference subfolder; surrounding white space is trimmed.
+            thepreferencefileselection = File.ReadAllText(themefilepath).Trim();
          }
          string prefs = "";
          // Lookup order is <platform>_<view>.txt, then <game>_<view>.txt, then Default_<view>.txt.

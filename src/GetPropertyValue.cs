@@ -9,9 +9,9 @@ namespace COMMUNITYconverters
     {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            // Both inputs must be non-empty strings; a null entry throws here before the check,
-            // and a non-string entry throws at the casts below.
-            if (System.String.IsNullOrEmpty(values[0].ToString()) || System.String.IsNullOrEmpty(values[1].ToString()))
+            // Both inputs must be non-empty strings; a null entry gives null, and a non-string
+            // entry throws at the casts below.
+            if (System.String.IsNullOrEmpty(values[0]?.ToString()) || System.String.IsNullOrEmpty(values[1]?.ToString()))
             {
                 return null;
             }

@@ -14,8 +14,8 @@ namespace COMMUNITYconverters {
       public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
          // values[0] and values[5] may be empty; the other inputs are required, and an empty one
          // gives null.
-         if (string.IsNullOrEmpty(values[1].ToString()) || string.IsNullOrEmpty(values[2].ToString())
-            || string.IsNullOrEmpty(values[3].ToString()) || string.IsNullOrEmpty(values[4].ToString())) return null;
+         if (string.IsNullOrEmpty(values[1]?.ToString()) || string.IsNullOrEmpty(values[2]?.ToString())
+            || string.IsNullOrEmpty(values[3]?.ToString()) || string.IsNullOrEmpty(values[4]?.ToString())) return null;
          string path = "";
          string sourcepath = (string)values[0];
          string delimiterstring = (string)values[1];

@@ -14,8 +14,8 @@ namespace COMMUNITYconverters {
       //---------------------------------------------------------------------
       public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
          string transparent = "Transparent";
-         // An empty value gives the text "Transparent", which WPF can convert to a brush.
-         if (string.IsNullOrEmpty(value.ToString())) return transparent;
+         // A null or empty value gives the text "Transparent", which WPF can convert to a brush.
+         if (string.IsNullOrEmpty(value?.ToString())) return transparent;
          string[] parms = ((string)value).Split(':');
          // Input with no colon is returned as is, so a plain color name or hex value stays a
          // string.
