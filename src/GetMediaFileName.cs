@@ -13,48 +13,48 @@ namespace COMMUNITYconverters {
    public class GetMediaFileName : System.Windows.Data.IMultiValueConverter {
       //---------------------------------------------------------------------
       public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
-         string pm = "";
-         string ift = "";
-         string csr = "";
-         string fp = "";
-         string fi = "";
-         string rp = "";
-         string sp = "";
+         string mode = "";
+         string selectedfilename = "";
+         string fallbackfilename = "";
+         string filepath = "";
+         string platformorplaylist = "";
+         string selectedplatform = "";
+         string selectedgame = "";
          try {
             if (string.IsNullOrEmpty(values[0].ToString())) return "";
             string[] parms = ((string)values[0]).Split(';');
-            pm = parms[0];
-            ift = parms[1];
-            csr = parms[2];
-            fp = parms[3];
-            fi = (string)values[1];
-            rp = (string)values[2];
-            sp = (string)values[3];
+            mode = parms[0];
+            selectedfilename = parms[1];
+            fallbackfilename = parms[2];
+            filepath = parms[3];
+            platformorplaylist = (string)values[1];
+            selectedplatform = (string)values[2];
+            selectedgame = (string)values[3];
          } catch {
             return "";
          }
          string filename = "";
-         switch (pm) {
+         switch (mode) {
             case "FileName": {
-                  string fe = ".png";
+                  string fileextension = ".png";
                   // The fallback file name is resolved first, so it can replace the main file if
                   // the main file is missing.
-                  string f1 = Functions.ReturnFileName(fp, fi, rp, sp, csr, fe);
-                  f1 = Functions.ConvertUriToLocal(f1);
+                  string fallbackpath = Functions.ReturnFileName(filepath, platformorplaylist, selectedplatform, selectedgame, fallbackfilename, fileextension);
+                  fallbackpath = Functions.ConvertUriToLocal(fallbackpath);
 
-                  filename = Functions.ReturnFileName(fp, fi, rp, sp, ift, fe);
+                  filename = Functions.ReturnFileName(filepath, platformorplaylist, selectedplatform, selectedgame, selectedfilename, fileextension);
                   filename = Functions.ConvertUriToLocal(filename);
 
                   // Falls back only when the main name resolved to a real path that does not
                   // exist. A main name that resolved to "" is kept.
-                  if (filename != "" && f1 != "" && File.Exists(filename) == false) {
-                     filename = f1;
+                  if (filename != "" && fallbackpath != "" && File.Exists(filename) == false) {
+                     filename = fallbackpath;
                   }
                   break;
                }
             case "OpacityMaskFileName": {
                   // A mask name is used literally and is not checked for existence.
-                  filename = fp + "/" + ift;
+                  filename = filepath + "/" + selectedfilename;
                   filename = Functions.ConvertUriToLocal(filename);
                   break;
                }
