@@ -40,15 +40,15 @@ namespace COMMUNITYconverters
             pWValue = xmlGetThemeInfo.KeyValue(xmlGetPropertyName);
 
             string xmlGetPropertyNameEnding = "";
-            int pWValueLength = xmlGetPropertyName.Length;
-            int lastSpace = xmlGetPropertyName.IndexOf("_", 0);
-            if (lastSpace != -1)
+            int propertyNameLength = xmlGetPropertyName.Length;
+            int firstUnderscore = xmlGetPropertyName.IndexOf("_", 0);
+            if (firstUnderscore != -1)
             {
-                int rightValues = pWValueLength - lastSpace;
+                int endingLength = propertyNameLength - firstUnderscore;
                 // The ending runs from the first underscore to the end, so "Logo_X" gives "_X" but
                 // "Logo_Panel_X" gives "_Panel_X", which matches no case below and is returned
                 // unscaled.
-                xmlGetPropertyNameEnding = xmlGetPropertyName.Substring(lastSpace, rightValues);
+                xmlGetPropertyNameEnding = xmlGetPropertyName.Substring(firstUnderscore, endingLength);
             }
 
             if (xmlGetPropertyNameEnding == "_X" || xmlGetPropertyNameEnding == "_Y" || xmlGetPropertyNameEnding == "_W" || xmlGetPropertyNameEnding == "_H" || xmlGetPropertyNameEnding == "_V" || xmlGetPropertyNameEnding == "_HorizontalSpacing" || xmlGetPropertyNameEnding == "_VerticalSpacing" || xmlGetPropertyNameEnding == "_FontSize" || xmlGetPropertyNameEnding == "_BorderThickness" || xmlGetPropertyNameEnding == "_CornerRadius" || xmlGetPropertyNameEnding == "_BorderThickness" || xmlGetPropertyNameEnding == "_EffectShadowDepth")
@@ -171,8 +171,8 @@ namespace COMMUNITYconverters
             }
 
             //Add theme path to FileName properties and check if FileFolder property is assigned first.
-            int FirstSpaceValue = xmlGetPropertyName.IndexOf("_", 0);
-            string suffix = xmlGetPropertyName.Left(FirstSpaceValue);
+            int elementNameLength = xmlGetPropertyName.IndexOf("_", 0);
+            string elementName = xmlGetPropertyName.Left(elementNameLength);
             string checkForEmpty = "";
 
             switch (xmlGetPropertyNameEnding)
@@ -183,14 +183,14 @@ namespace COMMUNITYconverters
                     pWValue = themePath + "Theme Preferences/" + themeName + "/Media/" + pWValue;
                     break;
                 case "_FileName":
-                    checkForEmpty = xmlGetThemeInfo.KeyValue(suffix + "_FileFolder");
+                    checkForEmpty = xmlGetThemeInfo.KeyValue(elementName + "_FileFolder");
                     // A file name is resolved only when its element has a folder; otherwise it
                     // yields an empty string.
                     if (checkForEmpty != "")
                     {
                         string ext = ".png";
                         string dir = themePath + "Theme Preferences/" + themeName + "/Media/" + checkForEmpty;
-                        string fallbackFileName = Functions.ReturnFileName(dir, "", selectedPlatform, selectedGame, xmlGetThemeInfo.KeyValue(suffix + "_FallbackFileName"), ext);
+                        string fallbackFileName = Functions.ReturnFileName(dir, "", selectedPlatform, selectedGame, xmlGetThemeInfo.KeyValue(elementName + "_FallbackFileName"), ext);
 
                         pWValue = Functions.ReturnFileName(dir, "", selectedPlatform, selectedGame, pWValue, ext);
 
@@ -210,9 +210,7 @@ namespace COMMUNITYconverters
                     }
                     break;
                 case "_OpacityMaskFileName":
-                    FirstSpaceValue = xmlGetPropertyName.IndexOf("_", 0);
-                    suffix = xmlGetPropertyName.Left(FirstSpaceValue);
-                    checkForEmpty = xmlGetThemeInfo.KeyValue(suffix + "_OpacityMaskFileFolder");
+                    checkForEmpty = xmlGetThemeInfo.KeyValue(elementName + "_OpacityMaskFileFolder");
                     if (checkForEmpty != "")
                     {
                         pWValue = themePath + "Theme Preferences/" + themeName + "/Media/" + checkForEmpty + "/" + pWValue;

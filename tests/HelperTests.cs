@@ -28,8 +28,8 @@ namespace COMMUNITYconverters.Tests {
          string info = "CanvasW<1280/>CanvasH<720/>ThemePath</t//>ThemeName<Dark/>FilterView<Games/>"
             + "SelectedPlatform<Nintendo/>SelectedGame<Mario/>Logo_FileFolder<Logos/>Logo_FileName<Platform/>";
          string name = "Logo_FileName";
-         string suffix = name.Left(name.IndexOf("_", 0));
-         string dir = info.KeyValue("ThemePath") + "Theme Preferences/" + info.KeyValue("ThemeName") + "/Media/" + info.KeyValue(suffix + "_FileFolder");
+         string elementName = name.Left(name.IndexOf("_", 0));
+         string dir = info.KeyValue("ThemePath") + "Theme Preferences/" + info.KeyValue("ThemeName") + "/Media/" + info.KeyValue(elementName + "_FileFolder");
          string file = Functions.ReturnFileName(dir, "", info.KeyValue("SelectedPlatform"), info.KeyValue("SelectedGame"),
             info.KeyValue(name), ".png");
          Assert.Equal("/t/Theme Preferences/Dark/Media/Logos/Nintendo.png", file);
