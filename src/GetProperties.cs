@@ -18,27 +18,22 @@ namespace COMMUNITYconverters {
             || string.IsNullOrEmpty(values[3]?.ToString())
             || string.IsNullOrEmpty(values[5]?.ToString())) return "";
          string thisthemelocation = "";
-         double tw = 0;
-         double th = 0;
+         double canvaswidth = 0;
+         double canvasheight = 0;
          string userinputfilterview = "";
          string userinputplatform = "";
          string userinputgame = "";
-         string thegame = "";
          try {
             thisthemelocation = (string)values[0];
             // Unboxing needs real doubles; an int or a string throws and gives "".
-            tw = (double)values[1];
-            th = (double)values[2];
+            canvaswidth = (double)values[1];
+            canvasheight = (double)values[2];
             userinputfilterview = (string)values[3];
             userinputplatform = (string)values[4];
             userinputgame = (string)values[5];
          } catch {
             return "";
          }
-         try {
-            // This reads values[5] again, so thegame always equals userinputgame.
-            thegame = (string)values[5];
-         } catch { }
          if (string.IsNullOrEmpty(thisthemelocation)) {
             thisthemelocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             int index = thisthemelocation.ToUpper().IndexOf("PLUGINS", 0);
@@ -82,9 +77,9 @@ namespace COMMUNITYconverters {
             }
          }
          // Context values go in front as key<value/> pairs for KeyValue to read.
-         prefs = "CanvasW<" + tw.ToString() + "/>" + "CanvasH<" + th.ToString() + "/>" + "ThemePath<" + thisthemelocation + "/>"
+         prefs = "CanvasW<" + canvaswidth.ToString() + "/>" + "CanvasH<" + canvasheight.ToString() + "/>" + "ThemePath<" + thisthemelocation + "/>"
                 + "ThemeName<" + thepreferencefileselection + "/>" + "FilterView<" + userinputfilterview + "/>" + "SelectedPlatform<"
-                + userinputplatform + "/>" + "SelectedGame<" + thegame + "/>" + "PrefsPath<" + thepreferencepath + "/>" + prefs;
+                + userinputplatform + "/>" + "SelectedGame<" + userinputgame + "/>" + "PrefsPath<" + thepreferencepath + "/>" + prefs;
          return prefs;
       } //Convert()
         //--------------------------------------------------------------------- 
