@@ -22,12 +22,12 @@ namespace COMMUNITYconverters {
          try {
             int startindex = 0;
             string keytofind = key + "<";
-            int end = str.IndexOf(keytofind, startindex);
-            if (end != -1) {
-               int start = end + keytofind.Length;
-               int end1 = str.IndexOf("/>", start);
-               if (end1 != -1) {
-                  int length = (end1 - start);
+            int keystart = str.IndexOf(keytofind, startindex);
+            if (keystart != -1) {
+               int start = keystart + keytofind.Length;
+               int end = str.IndexOf("/>", start);
+               if (end != -1) {
+                  int length = (end - start);
                   if (length != -1) {
                      result = str.Substring(start, length);
                   }
@@ -36,8 +36,7 @@ namespace COMMUNITYconverters {
          } catch {
             result = "";
          }
-         str = result;
-         return str;
+         return result;
       }
       //--------------------------------------------------------------------- 
    }
