@@ -20,12 +20,12 @@ namespace COMMUNITYconverters {
          string sourcepath = (string)values[0];
          string delimiterstring = (string)values[1];
          string arraycount = (string)values[2];
-         string j = (string)values[3];
+         string arrayindex = (string)values[3];
          string path1 = (string)values[4];
          string path2 = (string)values[5];
          // Non-numeric count or index strings throw, because nothing here catches the parse.
          int ac = int.Parse(arraycount);
-         int index = int.Parse(j);
+         int index = int.Parse(arrayindex);
          char[] delimiters = delimiterstring.ToCharArray();
 
          // The fallback image path is used whenever path2 is set.

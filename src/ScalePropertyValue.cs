@@ -31,7 +31,6 @@ namespace COMMUNITYconverters {
          double oldsize = 0;
          double result = 0;
          string returnvalue = "";
-         oldsize = 0;
          try {
             // A value that is not numeric scales as 0, except in the comma-list cases, which parse
             // each part themselves.

@@ -20,8 +20,7 @@ namespace COMMUNITYconverters {
          // Input with no colon is returned as is, so a plain color name or hex value stays a
          // string.
          if (parms.GetUpperBound(0) == 0) {
-            transparent = (string)value;
-            return transparent;
+            return value;
          } else if (parms.GetUpperBound(0) > 0) {
             //direction, offset, start color, offset, middle color, offset, middle color, offset, final color
             var gradientBrush = new LinearGradientBrush();
