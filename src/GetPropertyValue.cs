@@ -171,8 +171,7 @@ namespace COMMUNITYconverters
             }
 
             //Add theme path to FileName properties and check if FileFolder property is assigned first.
-            int elementNameLength = xmlGetPropertyName.IndexOf("_", 0);
-            string elementName = xmlGetPropertyName.Left(elementNameLength);
+            string elementName = xmlGetPropertyName.Left(firstUnderscore);
             string checkForEmpty = "";
 
             switch (xmlGetPropertyNameEnding)
